@@ -511,16 +511,16 @@ public class createRecs : MonoBehaviour {
             curpos = GetPosFromNum(ThreeLocations[i]);
             count = (int)curpos.x;
             curpos = GetPosFromNum(ThreeLocations[i]);
-            int y = (int)curpos.y - 1;
-            RandomRects[count, y] = Three;
+            int row = (int)curpos.y - 1;
+            RandomRects[count, row] = Three;
         }
         for (int i = 0; i < 4; i++) {
             curpos = GetPosFromNum(TwoLocations[i]);
             count = (int)curpos.x;
 
             curpos = GetPosFromNum(TwoLocations[i]);
-            int y = (int)curpos.y - 1;
-            RandomRects[count, y] = Two;
+            int row = (int)curpos.y - 1;
+            RandomRects[count, row] = Two;
         }
 
         // Removing both ", X" and "X," takes out a letter wherever it sits in the list, so s ends

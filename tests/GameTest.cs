@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the game through the example's scenes on a fresh PlayerPrefs folder, as a user would: typed
+/// commands, frames, and what the scene then holds. The game's log is kept in Log.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    readonly string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid());
+    readonly TextWriter console = Console.Out;
+    protected readonly StringWriter Log = new StringWriter();
+
+    protected GameTest()
+    {
+        Console.SetOut(Log);
+        // A new run of the game starts with the static state it had when it was loaded.
+        foreach (Type type in new[] { typeof(Variables), typeof(ResolutionRecord) })
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public))
+                field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            type.TypeInitializer?.Invoke(null, null);
+        }
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        if (Directory.Exists(folder)) Directory.Delete(folder, true);
+    }
+
+    /// <summary>An earlier run that ended with these values saved.</summary>
+    protected void Saved(Action save)
+    {
+        Start();
+        save();
+        PlayerPrefs.Save();
+    }
+
+    protected void Start(string scene = "Menu", int width = 1080, int height = 1920)
+    {
+        Game.Start(scene, width, height, folder);
+    }
+
+    protected void Do(params string[] commands)
+    {
+        foreach (string command in commands) Game.Run(command, Log);
+    }
+
+    protected static string Scene => SceneManager.GetActiveScene().name;
+
+    protected static IEnumerable<GameObject> Named(string name) => Engine.Objects.Where(go => go.name == name);
+
+    protected static GameObject Find(string name) => Named(name).Single();
+
+    protected static T Script<T>() where T : Component => Engine.Objects.Select(go => go.GetComponent<T>()).Single(s => s != null);
+
+    protected static string Tap(GameObject go) => $"tap {go.transform.position.x} {go.transform.position.y}";
+}
