@@ -1525,27 +1525,28 @@ public class createRecs : MonoBehaviour {
                         if (Mathf.Abs(tX - FirRect.x) <= 1 && Mathf.Abs(tY - FirRect.y) <= 1)
                             SecRect.Set(tX, tY);
                     }
-                    // Each of these checks clears the selection when the move is not allowed: the
-                    // cell is blocked, neither cell holds the player, the cells are not adjacent,
-                    // or the points are too low. The final check below then stops the swap.
-                    if (Blocks[(int)FirRect.x, (int)FirRect.y] != null || Blocks[(int)SecRect.x, (int)SecRect.y] != null) {
+                    // Each of these checks clears the selection when the move is not allowed: no
+                    // cell was picked, the cell is blocked, neither cell holds the player, the cells
+                    // are not adjacent, or the points are too low. The first that refuses skips the
+                    // rest, so none of them indexes with -1. The final check below then stops the swap.
+                    if (FirRect.x == -1 || SecRect.x == -1 || Blocks[(int)FirRect.x, (int)FirRect.y] != null || Blocks[(int)SecRect.x, (int)SecRect.y] != null) {
                         FirRect.Set(-1, -1);
                         SecRect.Set(-1, -1);
                         SwapWithPlayer = false;
                         thereIsSwap = false;
                     }
-                    if (Matrix[(int)FirRect.x, (int)FirRect.y] != PlayerPos && Matrix[(int)SecRect.x, (int)SecRect.y] != PlayerPos) {
+                    else if (Matrix[(int)FirRect.x, (int)FirRect.y] != PlayerPos && Matrix[(int)SecRect.x, (int)SecRect.y] != PlayerPos) {
                         FirRect.Set(-1, -1);
                         SecRect.Set(-1, -1);
                         SwapWithPlayer = false;
                     }
-                    if (!CheckLegalLocation(FirRect, SecRect)) {
+                    else if (!CheckLegalLocation(FirRect, SecRect)) {
                         FirRect.Set(-1, -1);
                         SecRect.Set(-1, -1);
                         SwapWithPlayer = false;
                         thereIsSwap = false;
                     }
-                    if (Points < MovementPoints(FirRect, SecRect)) {
+                    else if (Points < MovementPoints(FirRect, SecRect)) {
                         FirRect.Set(-1, -1);
                         SecRect.Set(-1, -1);
                         SwapWithPlayer = false;

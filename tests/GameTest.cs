@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -63,5 +64,32 @@ public abstract class GameTest : IDisposable
 
     protected static T Script<T>() where T : Component => Engine.Objects.Select(go => go.GetComponent<T>()).Single(s => s != null);
 
-    protected static string Tap(GameObject go) => $"tap {go.transform.position.x} {go.transform.position.y}";
+    protected static string At(float x, float y) => string.Create(CultureInfo.InvariantCulture, $"{x} {y}");
+
+    protected static string Tap(GameObject go) => "tap " + At(go.transform.position.x, go.transform.position.y);
+
+    /// <summary>From the menu, Play: on a first run, stage 1 level 1.</summary>
+    protected void PlayFromMenu()
+    {
+        Start();
+        Do("tap 0 -2.64", "wait 12");
+    }
+
+    protected static GameObject Player => Engine.Objects.Single(go => go.name.StartsWith("player,"));
+
+    /// <summary>The tile that starts in a cell, numbered from 1 row by row, six to a row.</summary>
+    protected static GameObject Tile(int cell) => Engine.Objects.Single(go => go.name.StartsWith($"Rect,{(cell - 1) % 6},{(cell - 1) / 6},"));
+
+    /// <summary>Swipes the player onto a cell it has not been on, and lets the swap finish.</summary>
+    protected void SwipeTo(int cell)
+    {
+        Vector3 from = Player.transform.position, to = Tile(cell).transform.position;
+        Do("swipe " + At(from.x, from.y) + " " + At(to.x, to.y), "wait 5");
+    }
+
+    /// <summary>Swipes along a stored solution, which lists the cells from the last one back.</summary>
+    protected void SwipeAlong(string solution)
+    {
+        foreach (string cell in solution.TrimEnd(',').Split(',').Reverse()) SwipeTo(int.Parse(cell));
+    }
 }
