@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Stage select: Back plus three stage buttons, with locks over stages 2 and 3 while their saved
-/// value is "locked".
+/// Stage select: Back, three stage buttons and the random-board button, with locks over stages 2
+/// and 3 while their saved value is "locked".
 /// </summary>
 public class StageLevels : MonoBehaviour
 {
@@ -31,8 +31,7 @@ public class StageLevels : MonoBehaviour
   public  string Stage2;
   public  string Stage3;
     /// <summary>
-    /// Arrays hold five slots but only indices 0 to 3 get objects and are looped over, so the
-    /// branch for index 4 never runs.
+    /// Arrays hold five slots: Back, the three stages, and the random-board button at index 4.
     /// </summary>
     public int[] ClickAnimation = new int[5];
     public bool[] reverse = new bool[5];
@@ -84,6 +83,9 @@ public class StageLevels : MonoBehaviour
 
           go=Stage76;
          AnimObjArr[3]= (GameObject)Instantiate(go, new Vector3(0f, -4f, -2), Quaternion.identity);
+
+          go=StageRandom56;
+         AnimObjArr[4]= (GameObject)Instantiate(go, new Vector3(0f, -8.5f, -2), Quaternion.identity);
          if(Variables.AspectRatio>0.5142857F){
             backg=backg2560;
         }else if(Variables.AspectRatio==0.4864865F || Variables.AspectRatio==0.5F
@@ -126,7 +128,7 @@ public class StageLevels : MonoBehaviour
               if(myTouch.phase==TouchPhase.Began)
             {
                 FirstPos=Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-               for(int i = 0; i < 4; i++)
+               for(int i = 0; i < 5; i++)
                   {
                      
                         Rect rect = AnimObjArr[i].GetComponent<SpriteRenderer>().sprite.rect;
@@ -182,7 +184,7 @@ public class StageLevels : MonoBehaviour
             
             }
            
-      for(int i = 0; i < 4; i++)
+      for(int i = 0; i < 5; i++)
       {
          if(ClickAnimation[i]==1)
          {
@@ -209,7 +211,7 @@ public class StageLevels : MonoBehaviour
                 }
          }
       }
-      for(int i = 0; i < 4; i++)
+      for(int i = 0; i < 5; i++)
       {
       
       if(ClickAnimation[i]==2 && i==0)

@@ -466,11 +466,13 @@ public class createRecs : MonoBehaviour {
             }
         }
         // From the chosen budget, the points go up in steps of 5 while SolveLevel still returns 0
-        // for the same start cell.
+        // for the same start cell. The 9 tiles asked for cost at most 9 * 15 = 135, so a cell not
+        // solved by then never is, and a new board is made instead.
         if (there) {
             while (SolveLevel(row + count, Tip)==0) {
                 Debug.Log("There is 105 Good count: " + Tip);
                 count += 5;
+                if (count > 135) return CreateRandom();
             }
         }
        

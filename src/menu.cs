@@ -199,6 +199,7 @@ public class menu : MonoBehaviour
             
              Variables.Stage=stageNum;
              Variables.StageLv=level;
+             Variables.RandomStage=false;
              Variables.Scene="SampleScene";
             SceneManager.LoadScene("SampleScene");
          }

@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+public class RandomBoardTests : GameTest
+{
+    /// <summary>Menu, Levels, then the random-board button with the generator seeded.</summary>
+    void OpenRandomBoard(int seed)
+    {
+        Start();
+        Do("tap -2.318 -8.34", "wait 12");
+        UnityEngine.Random.InitState(seed);
+        Do("tap 0 -8.5", "wait 12");
+    }
+
+    [Fact]
+    public void RandomBoardIsSolvableAndAWinBringsANewOne()
+    {
+        OpenRandomBoard(1);
+        Assert.Equal("SampleScene", Scene);
+        Assert.True(Variables.RandomStage);
+        Assert.Equal(29, Engine.Objects.Count(go => go.name.StartsWith("Rect,")));
+        Assert.Single(Engine.Objects, go => go.name.StartsWith("player,"));
+        string board = Variables.RandomLevel;
+        Assert.Equal(37, board.Split(',').Length);
+
+        // The path SolveLevel found from the player's cell for the board's budget.
+        SwipeAlong(Script<createRecs>().LevelSolution);
+        Assert.True(Script<createRecs>().GameWin);
+
+        Do(Tap(Find("Next(Clone)")), "wait 12");
+        Assert.Equal("SampleScene", Scene);
+        Assert.NotEqual(board, Variables.RandomLevel);
+        Assert.Equal(37, Variables.RandomLevel.Split(',').Length);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void GenerationEndsOnEverySeed()
+    {
+        // Seed 35 gives a first board whose chosen start cell no budget solves.
+        Task run = Task.Run(() =>
+        {
+            for (int seed = 0; seed < 40; seed++)
+            {
+                OpenRandomBoard(seed);
+                Assert.NotEqual("", Script<createRecs>().LevelSolution);
+                Assert.Single(Engine.Objects, go => go.name.StartsWith("player,"));
+            }
+        });
+        Assert.True(run.Wait(TimeSpan.FromSeconds(60)), "a random board was still being generated");
+        run.GetAwaiter().GetResult();
+    }
+
+    [Fact]
+    public void PlayOnTheMenuAfterARandomBoardOpensTheSavedLevel()
+    {
+        OpenRandomBoard(1);
+        Do("key escape", "wait 1");
+        Assert.Equal("Menu", Scene);
+        Do("tap 0 -2.64", "wait 12");
+        Assert.False(Variables.RandomStage);
+        Assert.Equal(90, Script<createRecs>().Points);
+        Assert.Single(Named("player,0,0"));
+    }
+}
