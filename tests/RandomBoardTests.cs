@@ -38,7 +38,7 @@ public class RandomBoardTests : GameTest
     }
 
     [Fact]
-    public void GenerationEndsOnEverySeed()
+    public async Task GenerationEndsOnEverySeed()
     {
         // Seed 35 gives a first board whose chosen start cell no budget solves.
         Task run = Task.Run(() =>
@@ -50,8 +50,8 @@ public class RandomBoardTests : GameTest
                 Assert.Single(Engine.Objects, go => go.name.StartsWith("player,"));
             }
         });
-        Assert.True(run.Wait(TimeSpan.FromSeconds(60)), "a random board was still being generated");
-        run.GetAwaiter().GetResult();
+        Assert.True(await Task.WhenAny(run, Task.Delay(TimeSpan.FromSeconds(60))) == run, "a random board was still being generated");
+        await run;
     }
 
     [Fact]
