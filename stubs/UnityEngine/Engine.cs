@@ -21,7 +21,6 @@ namespace UnityEngine
         /// <summary>Every exception a script has thrown, as printed.</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
         public static bool QuitRequested { get; internal set; }
-        public static int FrameCount { get; private set; }
 
         /// <summary>Starts afresh: no objects, PlayerPrefs read from dataPath, then the scene is built.</summary>
         public static void Start(string scene, int width, int height, string dataPath)
@@ -31,7 +30,6 @@ namespace UnityEngine
             doomed.Clear();
             Errors.Clear();
             QuitRequested = false;
-            FrameCount = 0;
             Screen.width = width;
             Screen.height = height;
             Application.persistentDataPath = dataPath;
@@ -58,7 +56,6 @@ namespace UnityEngine
             foreach (MonoBehaviour s in scripts)
                 if (s.started && s.enabled && s != null)
                     Call(s, "Update");
-            FrameCount++;
             Input.Clear();
             for (int i = 0; i < doomed.Count; i++)
                 doomed[i] = (doomed[i].obj, doomed[i].left - Time.deltaTime);

@@ -23,12 +23,8 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Object o ? this == o : other is null && this == null;
         public override int GetHashCode() => base.GetHashCode();
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
-            GameObject copy = source.CloneAt(position, rotation);
-            return original is GameObject ? copy as T : copy.components[source.components.IndexOf(original as Component)] as T;
-        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+            (original as GameObject).CloneAt(position, rotation) as T;
 
         public static void Destroy(Object obj) => Engine.DestroyLater(obj, 0);
         public static void Destroy(Object obj, float t) => Engine.DestroyLater(obj, t);
@@ -74,7 +70,6 @@ namespace UnityEngine
         {
             GameObject copy = new GameObject(name + "(Clone)");
             copy.transform.position = position;
-            copy.transform.rotation = rotation;
             copy.transform.localScale = transform.localScale;
             foreach (Component c in components.Skip(1))
                 copy.components.Add(c.CloneFor(copy));
@@ -123,7 +118,6 @@ namespace UnityEngine
     {
         public Vector3 position;
         public Vector3 localScale = new Vector3(1, 1, 1);
-        public Quaternion rotation = Quaternion.identity;
         public Vector3 localPosition { get => position; set => position = value; }
         public Vector3 forward => new Vector3(0, 0, 1);
     }
