@@ -67,7 +67,7 @@ namespace UnityEngine
         internal static void Awaken(MonoBehaviour script)
         {
             if (sleeping != null) sleeping.Add(script);
-            else Wake(script);
+            else Call(script, "Awake");
         }
 
         internal static void DestroyLater(Object obj, float t)
@@ -76,12 +76,6 @@ namespace UnityEngine
         }
 
         internal static void RequestScene(string name) => nextScene = name;
-
-        static void Wake(MonoBehaviour script)
-        {
-            script.awoken = true;
-            Call(script, "Awake");
-        }
 
         static void EndOfFrame()
         {
@@ -110,7 +104,7 @@ namespace UnityEngine
             BuildScene?.Invoke(scene);
             List<MonoBehaviour> built = sleeping;
             sleeping = null;
-            foreach (MonoBehaviour script in built) Wake(script);
+            foreach (MonoBehaviour script in built) Call(script, "Awake");
             live.RemoveAll(go => go.destroyed);
         }
 

@@ -104,12 +104,12 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, started;
+        internal bool started;
 
         internal override Component CloneFor(GameObject owner)
         {
             MonoBehaviour copy = (MonoBehaviour)base.CloneFor(owner);
-            copy.awoken = copy.started = false;
+            copy.started = false;
             return copy;
         }
     }
