@@ -39,7 +39,7 @@ public static class Game
                 Frame();
                 break;
             case "wait" when words.Length == 2 && int.TryParse(words[1], out int frames):
-                for (int i = 0; i < frames && !Engine.QuitRequested; i++) Frame();
+                for (int i = 0; i < frames; i++) Frame();
                 break;
             case "show":
                 output.WriteLine("scene " + SceneManager.GetActiveScene().name);

@@ -89,7 +89,7 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(string type) => gameObject.GetComponent(type);
 
-        internal virtual Component CloneFor(GameObject owner)
+        internal Component CloneFor(GameObject owner)
         {
             Component c = (Component)MemberwiseClone();
             c.gameObject = owner;
@@ -105,13 +105,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
-
-        internal override Component CloneFor(GameObject owner)
-        {
-            MonoBehaviour copy = (MonoBehaviour)base.CloneFor(owner);
-            copy.started = false;
-            return copy;
-        }
     }
 
     public class Transform : Component

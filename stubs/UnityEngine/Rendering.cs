@@ -52,13 +52,6 @@ namespace UnityEngine
         Material own;
         public bool enabled { get; set; } = true;
         public Material material => own ??= new Material();
-
-        internal override Component CloneFor(GameObject owner)
-        {
-            Renderer copy = (Renderer)base.CloneFor(owner);
-            copy.own = null;
-            return copy;
-        }
     }
 
     public class SpriteRenderer : Renderer
