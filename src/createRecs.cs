@@ -74,7 +74,9 @@ public class createRecs : MonoBehaviour {
     public bool FirstWin = true;
     public bool WaitForSwipe;
     public bool RewardedWindow;
-    public string LevelSolution;
+    // Static, so a Restart of the same random board, which does not run CreateRandom again,
+    // still has the path that SolveLevel found for it.
+    public static string LevelSolution;
     public GameObject DisplayC;
     public GameObject DisplayN;
     public GameObject Pause;
@@ -2132,14 +2134,17 @@ public class createRecs : MonoBehaviour {
         }
 
 
-        // Draws a border on each cell of the saved solution, with cell numbers converted by
-        // GetRectFromNum, and uses up one rewarded hint. The count never drops below 0.
+        // Draws a border on each cell of the saved solution, or of the path SolveLevel found for a
+        // random board, with cell numbers converted by GetRectFromNum, and uses up one rewarded
+        // hint. The count never drops below 0.
         if (Variables.DoSolve) {
 
             Variables.DoSolve = false;
             string sol = string.Empty;
             Debug.Log("yes1");
-            if (Variables.Stage == 1)
+            if (Variables.RandomStage)
+                sol = LevelSolution.TrimEnd(',');
+            else if (Variables.Stage == 1)
                 sol = levels.Smissions56[Variables.StageLv - 1];
             else if (Variables.Stage == 2)
                 sol = levels.Smissions66[Variables.StageLv - 1];

@@ -27,13 +27,38 @@ public class RandomBoardTests : GameTest
         Assert.Equal(37, board.Split(',').Length);
 
         // The path SolveLevel found from the player's cell for the board's budget.
-        SwipeAlong(Script<createRecs>().LevelSolution);
+        SwipeAlong(createRecs.LevelSolution);
         Assert.True(Script<createRecs>().GameWin);
 
         Do(Tap(Find("Next(Clone)")), "wait 12");
         Assert.Equal("SampleScene", Scene);
         Assert.NotEqual(board, Variables.RandomLevel);
         Assert.Equal(37, Variables.RandomLevel.Split(',').Length);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void SolutionOnARandomBoardDrawsItsOwnPathAcrossARestart()
+    {
+        OpenRandomBoard(1);
+        // The cells under the borders, each found from the tile drawn there.
+        string Hint()
+        {
+            Do("tap -5.6 11.4", "wait 12");
+            return string.Join(",", Named("SwipeBorder(Clone)").Select(border => Engine.Objects.Single(go => go.name.StartsWith("Rect,")
+                && (go.transform.position.x, go.transform.position.y) == (border.transform.position.x, border.transform.position.y)))
+                .Select(tile => tile.name.Split(',')).Select(name => int.Parse(name[2]) * 6 + int.Parse(name[1]) + 1));
+        }
+
+        string path = Hint();
+        Assert.Equal(createRecs.LevelSolution.TrimEnd(','), path);
+        Assert.Equal(2, PlayerPrefs.GetInt("RewardedV"));
+        Do("tap 3.17 11.4", "wait 12");
+        Assert.Equal(path, Hint());
+        Assert.Equal(1, PlayerPrefs.GetInt("RewardedV"));
+
+        SwipeAlong(path);
+        Assert.True(Script<createRecs>().GameWin);
         Assert.Empty(Engine.Errors);
     }
 
@@ -46,7 +71,7 @@ public class RandomBoardTests : GameTest
             for (int seed = 0; seed < 40; seed++)
             {
                 OpenRandomBoard(seed);
-                Assert.NotEqual("", Script<createRecs>().LevelSolution);
+                Assert.NotEqual("", createRecs.LevelSolution);
                 Assert.Single(Engine.Objects, go => go.name.StartsWith("player,"));
             }
         });
