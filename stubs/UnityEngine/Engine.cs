@@ -88,12 +88,8 @@ namespace UnityEngine
             }
             List<(Object obj, float left)> due = doomed.Where(d => d.left <= 1e-4f).ToList();
             doomed.RemoveAll(d => d.left <= 1e-4f);
-            foreach ((Object obj, float _) in due)
-            {
-                obj.destroyed = true;
-                if (obj is GameObject go)
-                    foreach (Component c in go.components) c.destroyed = true;
-            }
+            // A component counts as destroyed with its object.
+            foreach ((Object obj, float _) in due) obj.destroyed = true;
             live.RemoveAll(go => go.destroyed);
         }
 
