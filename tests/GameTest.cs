@@ -81,11 +81,21 @@ public abstract class GameTest : IDisposable
     protected static GameObject Tile(int cell) => Engine.Objects.Single(go => go.name.StartsWith($"Rect,{(cell - 1) % 6},{(cell - 1) / 6},"));
 
     /// <summary>Swipes the player onto a cell it has not been on, and lets the swap finish.</summary>
-    protected void SwipeTo(int cell)
+    protected void SwipeTo(int cell) => SwipeTo(Tile(cell).transform.position);
+
+    /// <summary>Swipes from the player to a point, and lets a swap finish.</summary>
+    protected void SwipeTo(Vector3 to)
     {
-        Vector3 from = Player.transform.position, to = Tile(cell).transform.position;
+        Vector3 from = Player.transform.position;
         Do("swipe " + At(from.x, from.y) + " " + At(to.x, to.y), "wait 5");
     }
+
+    /// <summary>Where the tiles of a path stand before any move, in the path's order.</summary>
+    protected static (float, float)[] Cells(string path) =>
+        path.TrimEnd(',').Split(',').Select(cell => Tile(int.Parse(cell)).transform.position).Select(p => (p.x, p.y)).ToArray();
+
+    /// <summary>Where Solution's borders stand, in the order they were drawn.</summary>
+    protected static (float, float)[] Borders() => Named("SwipeBorder(Clone)").Select(go => (go.transform.position.x, go.transform.position.y)).ToArray();
 
     /// <summary>Swipes along a stored solution, which lists the cells from the last one back.</summary>
     protected void SwipeAlong(string solution)

@@ -14,8 +14,7 @@ public class PlayTests : GameTest
         Assert.Equal(10, board.Points);
 
         // A diagonal costs 15: with 10 points left it is refused.
-        Vector3 diagonal = Tile(29).transform.position;
-        Do("swipe " + At(Player.transform.position.x, Player.transform.position.y) + " " + At(diagonal.x, diagonal.y), "wait 5");
+        SwipeTo(29);
         Assert.Equal(10, board.Points);
         Assert.False(board.GameWin || board.GameLoose);
 
@@ -47,7 +46,7 @@ public class PlayTests : GameTest
 
         // Back onto a blocked cell: refused, nothing spent, nothing thrown.
         Vector3 blocked = Named("Blocked(Clone)").First().transform.position, at = Player.transform.position;
-        Do("swipe " + At(at.x, at.y) + " " + At(blocked.x, blocked.y), "wait 5");
+        SwipeTo(blocked);
         Assert.Equal(65, board.Points);
         Assert.Equal(at, Player.transform.position);
         Assert.Equal(0, board.RemainingColors[2]);
@@ -127,12 +126,8 @@ public class PlayTests : GameTest
     public void SolutionDrawsTheStoredPathAndUsesAHint()
     {
         PlayFromMenu();
-        string[] path = new Levels().Smissions56[0].Split(',');
-        Vector3[] cells = path.Select(cell => Tile(int.Parse(cell)).transform.position).ToArray();
         Do("tap -5.6 11.4", "wait 12");
-
-        Vector3[] borders = Named("SwipeBorder(Clone)").Select(go => go.transform.position).ToArray();
-        Assert.Equal(cells.Select(p => (p.x, p.y)), borders.Select(p => (p.x, p.y)));
+        Assert.Equal(Cells(new Levels().Smissions56[0]), Borders());
         Assert.Equal(2, PlayerPrefs.GetInt("RewardedV"));
         Assert.False(Script<createRecs>().RewardedWindow);
     }

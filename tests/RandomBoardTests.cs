@@ -41,20 +41,14 @@ public class RandomBoardTests : GameTest
     public void SolutionOnARandomBoardDrawsItsOwnPathAcrossARestart()
     {
         OpenRandomBoard(1);
-        // The cells under the borders, each found from the tile drawn there.
-        string Hint()
-        {
-            Do("tap -5.6 11.4", "wait 12");
-            return string.Join(",", Named("SwipeBorder(Clone)").Select(border => Engine.Objects.Single(go => go.name.StartsWith("Rect,")
-                && (go.transform.position.x, go.transform.position.y) == (border.transform.position.x, border.transform.position.y)))
-                .Select(tile => tile.name.Split(',')).Select(name => int.Parse(name[2]) * 6 + int.Parse(name[1]) + 1));
-        }
-
-        string path = Hint();
-        Assert.Equal(createRecs.LevelSolution.TrimEnd(','), path);
+        // The path SolveLevel found for the board, which the generator keeps.
+        string path = createRecs.LevelSolution;
+        (float, float)[] cells = Cells(path);
+        Do("tap -5.6 11.4", "wait 12");
+        Assert.Equal(cells, Borders());
         Assert.Equal(2, PlayerPrefs.GetInt("RewardedV"));
-        Do("tap 3.17 11.4", "wait 12");
-        Assert.Equal(path, Hint());
+        Do("tap 3.17 11.4", "wait 12", "tap -5.6 11.4", "wait 12");
+        Assert.Equal(cells, Borders());
         Assert.Equal(1, PlayerPrefs.GetInt("RewardedV"));
 
         SwipeAlong(path);
