@@ -1276,8 +1276,8 @@ public class createRecs : MonoBehaviour {
     }
 
     /// <summary>
-    /// The game is lost when every cell around the player is blocked. The start cell is blocked
-    /// only for the duration of this check and unblocked afterwards.
+    /// The game is lost when every cell around the player is blocked, unless the board is already
+    /// won. The start cell is blocked only for the duration of this check and unblocked afterwards.
     /// </summary>
     private void CheckIfConstricted() {
         int height = Variables.Stage + 4;
@@ -1312,7 +1312,7 @@ public class createRecs : MonoBehaviour {
             constricted = false;
         if (Blocks[left, down] == null && left != px && down != py)
             constricted = false;
-        if (constricted)
+        if (constricted && !GameWin)
             GameLoose = true;
         if (addedBlock == 1)
             Destroy(Blocks[(int)FirPlayerPos.x, (int)FirPlayerPos.y]);

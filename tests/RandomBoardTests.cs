@@ -57,6 +57,21 @@ public class RandomBoardTests : GameTest
     }
 
     [Fact]
+    public void AWinningMoveThatBoxesThePlayerInStillWins()
+    {
+        // Seed 353: the player stands in cell 21, and the path ends in corner cell 30 with 23, 24
+        // and 29 blocked.
+        OpenRandomBoard(353);
+        Assert.Single(Named("player,2,3"));
+        Assert.Equal("30,29,23,24,18,17,16,15,14,", createRecs.LevelSolution);
+        SwipeAlong(createRecs.LevelSolution);
+        Assert.Single(Named("LevelUp(Clone)"));
+        Assert.Single(Named("Next(Clone)"));
+        Assert.Empty(Named("Failed(Clone)"));
+        Assert.False(Script<createRecs>().GameLoose);
+    }
+
+    [Fact]
     public async Task GenerationEndsOnEverySeed()
     {
         // Seed 35 gives a first board whose chosen start cell no budget solves.
