@@ -226,7 +226,7 @@ public class InitRecord : MonoBehaviour
             // TD is an approximate hour count that treats every month as 30 days; minutes are
             // ignored, e.g. 10:59 to 23:00 on the same day counts as 13 hours.
             int TD =(
-                (int.Parse(sepcurd[0]) - int.Parse(seplastd[0])) * 356 * 30 * 24 +
+                (int.Parse(sepcurd[0]) - int.Parse(seplastd[0])) * 12 * 30 * 24 +
                 (int.Parse(sepcurd[1]) - int.Parse(seplastd[1])) * 30 * 24 +
                 (int.Parse(sepcurd[2]) - int.Parse(seplastd[2])) * 24 +
                 int.Parse(sepcurt[0]) - int.Parse(seplastt[0]));

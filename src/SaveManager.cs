@@ -11,8 +11,13 @@ public class SaveManager : MonoBehaviour
 
     private void Awake()//marks a script as something we want to keep as we load new scene
     {
-        // Kept alive across scene loads, and Instance is overwritten by each new instance that
-        // wakes.
+        // Kept alive across scene loads. A copy from a reloaded scene destroys itself, so the
+        // first instance stays the only one.
+        if (Instance != null && Instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         DontDestroyOnLoad(gameObject);
         Instance = this;
         Load();

@@ -839,8 +839,8 @@ public class createRandom : MonoBehaviour {
             breaked = false;
         }
         // All eight surrounding cells are blocked or off the board, so no move is possible and the
-        // level is lost.
-        if (breaked == true)
+        // level is lost, unless it is already won.
+        if (breaked == true && GameWin == false)
         {
             GameLoose = true;
         }
@@ -859,7 +859,7 @@ public class createRandom : MonoBehaviour {
         CheckGame();
         // Escape resumes a paused game, returns from the win or lose screen, or otherwise goes to
         // the menu.
-        if (Input.GetKey("escape"))
+        if (Input.GetKeyDown("escape"))
         {
             if (GamePaused == true)
             {
@@ -933,7 +933,7 @@ public class createRandom : MonoBehaviour {
                 {
                     Destroy(LevelPObj[1]);
                 }
-                SceneManager.LoadScene("Sample");
+                SceneManager.LoadScene("SampleScene");
             }
             else
             {
@@ -1085,10 +1085,9 @@ public class createRandom : MonoBehaviour {
                     }
                 }
 
-                // These rejections only reset FirRect and SecRect to (-1,-1). The checks after
-                // this one still index with those values, so the order of these checks and their
-                // state matters.
-                if (Blocks[(int)FirRect.x, (int)FirRect.y] != null || Blocks[(int)SecRect.x, (int)SecRect.y] != null)
+                // These rejections reset FirRect and SecRect to (-1,-1). The first that refuses
+                // skips the rest, so none of them indexes with -1, also when no cell was picked.
+                if (FirRect.x == -1 || SecRect.x == -1 || Blocks[(int)FirRect.x, (int)FirRect.y] != null || Blocks[(int)SecRect.x, (int)SecRect.y] != null)
                 {
                     FirRect.Set(-1, -1);
                     SecRect.Set(-1, -1);
@@ -1100,14 +1099,14 @@ public class createRandom : MonoBehaviour {
                 // A swap is only allowed when the player takes part. This compares logical
                 // positions from Matrix with PlayerPos, so it still works after the player has
                 // moved away from its original allRects cell.
-                if (Matrix[(int)FirRect.x, (int)FirRect.y] != PlayerPos && Matrix[(int)SecRect.x, (int)SecRect.y] != PlayerPos)
+                else if (Matrix[(int)FirRect.x, (int)FirRect.y] != PlayerPos && Matrix[(int)SecRect.x, (int)SecRect.y] != PlayerPos)
                 {
                     FirRect.Set(-1, -1);
                     SecRect.Set(-1, -1);
                     SwapWithPlayer = false;
                 }
 
-                if (CheckLegalLocation(FirRect, SecRect) == false)
+                else if (CheckLegalLocation(FirRect, SecRect) == false)
                 {
                     FirRect.Set(-1, -1);
                     SecRect.Set(-1, -1);
@@ -1116,7 +1115,7 @@ public class createRandom : MonoBehaviour {
                 }
                 // MovementPoints costs 10 for an orthogonal move and 15 for a diagonal one. For
                 // example, with 12 points a diagonal swap (15) is refused here.
-                if (Points < MovementPoints(FirRect, SecRect))
+                else if (Points < MovementPoints(FirRect, SecRect))
                 {
                     FirRect.Set(-1, -1);
                     SecRect.Set(-1, -1);
@@ -1184,6 +1183,7 @@ public class createRandom : MonoBehaviour {
                             {
                                 sec = Player.transform.position;
                                 PlayerPos = Matrix[(int)FirRect.x, (int)FirRect.y];
+                                SwapingFinished = false;
                                 if (Points >= MovementPoints(FirRect, SecRect))
                                 {
                                     Points = Points - MovementPoints(FirRect, SecRect);
@@ -1365,12 +1365,12 @@ public class createRandom : MonoBehaviour {
             {
                 // Stage 1 has 12 levels, and stages 2 and 3 have 14. The saved level moves up
                 // only, because Max keeps val when an earlier level is replayed. Winning once val
-                // has reached the cap unlocks the next stage at level 1.
+                // has reached the cap unlocks a still locked next stage at level 1.
                 if (val < 12)
                 {
                     PlayerPrefs.SetInt("S" + stage + "level", Mathf.Max(Variables.StageLv + 1, val));
                 }
-                else
+                else if (PlayerPrefs.GetString("Stage" + (stage + 1)) == "locked")
                 {
                     PlayerPrefs.SetString("Stage" + (stage + 1), "unlocked");
                     PlayerPrefs.SetInt("S" + (stage + 1) + "level", 1);
@@ -1385,7 +1385,7 @@ public class createRandom : MonoBehaviour {
                 {
                     PlayerPrefs.SetInt("S" + stage + "level", Mathf.Max(Variables.StageLv + 1, val));
                 }
-                else
+                else if (PlayerPrefs.GetString("Stage" + (stage + 1)) == "locked")
                 {
                     PlayerPrefs.SetString("Stage" + (stage + 1), "unlocked");
                     PlayerPrefs.SetInt("S" + (stage + 1) + "level", 1);

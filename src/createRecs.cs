@@ -1607,6 +1607,7 @@ public class createRecs : MonoBehaviour {
                                 else {
                                     sec = Player.transform.position;
                                     PlayerPos = Matrix[(int)FirRect.x, (int)FirRect.y];
+                                    SwapingFinished = false;
 
                                     if (Points >= MovementPoints(FirRect, SecRect)) {
                                         int sub = MovementPoints(FirRect, SecRect);

@@ -155,7 +155,7 @@ public string Musics;
                     // The overlay is shrunk and grown with its button so both stay the same size
                     // during the animation.
                     if(i==1 && MusicOffObj!=null ){
-                         MusicOffObj.gameObject.transform.localScale -= new Vector3(0.02f, 0.02f,1.0F);
+                         MusicOffObj.gameObject.transform.localScale -= new Vector3(0.02f, 0.02f,0.0F);
                     }
                      if(i==2 && VolumeOffObj!=null ){
                          VolumeOffObj.gameObject.transform.localScale -= new Vector3(0.02f, 0.02f,0.0F);

@@ -35,7 +35,6 @@ namespace UnityEngine
         public static Touch GetTouch(int index) => touch.Value;
         public static Touch[] touches => touch.HasValue ? new[] { touch.Value } : new Touch[0];
         /// <summary>A fed key is held for the frame it goes down in.</summary>
-        public static bool GetKey(string name) => keysDown.Contains(name);
         public static bool GetKeyDown(string name) => keysDown.Contains(name);
         public static bool GetKeyDown(KeyCode key) => key == KeyCode.Escape && keysDown.Contains("escape");
         /// <summary>As on a touch device: the button is held while a touch is.</summary>
