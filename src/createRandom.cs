@@ -168,17 +168,17 @@ public class createRandom : MonoBehaviour {
     public Sprite Block;
 
 
-    public const int Bl = 0;
-    public const int FS = 1;
-    public const int XD = 2;
-    public const int G1 = 3;
-    public const int G = 4;
-    public const int LavK = 5;
+    public const int Red = 0;
+    public const int Blue = 1;
+    public const int Yellow = 2;
+    public const int Green = 3;
+    public const int Purple = 4;
+    public const int Aqua = 5;
 
     public Vector3 fir;
     public Vector3 sec;
 
-    public const int PL = 6;
+    public const int PlayerIndex = 6;
     static int d;
     public Vector2 FirstPos;
 
@@ -212,19 +212,19 @@ public class createRandom : MonoBehaviour {
     private int CharToInt(string S)
     {
         if (S == "R")
-            return Bl;
+            return Red;
         if (S == "G")
-            return G1;
+            return Green;
         if (S == "B")
-            return FS;
+            return Blue;
         if (S == "Y")
-            return XD;
+            return Yellow;
         if (S == "P")
-            return G;
+            return Purple;
         if (S == "A")
-            return LavK;
+            return Aqua;
         if (S == "Player")
-            return PL;
+            return PlayerIndex;
         return -1;
     }
 
@@ -507,7 +507,7 @@ public class createRandom : MonoBehaviour {
             {
                 // An unknown cell code gives -1 from CharToInt, which would index arr out of
                 // range.
-                if (CharToInt(StageLevel[i, j]) != PL)
+                if (CharToInt(StageLevel[i, j]) != PlayerIndex)
                 {
                     int c = CharToInt(StageLevel[i, j]);
                     go = arr[c];

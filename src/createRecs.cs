@@ -554,54 +554,51 @@ public class createRecs : MonoBehaviour {
                 RandLine += RandomRects[j, i] + ",";
             }
         }
-        // The names a, r, g, b, y, p do not match the colours they count. Only their position in
-        // the output line matters. That line is written as a, g, b, r, y, p, which becomes
-        // RemainingColors[0..5], in the order R, B, Y, G, P, A. For example, Three == 'G' sets r,
-        // and r is the fourth field, so green (index 3) needs 3.
-        int a = 1;
-        int r = 1;
-        int g = 1;
-        int b = 1;
-        int y = 1;
-        int p = 1;
+        // The counts are written in the order R, B, Y, G, P, A, which becomes RemainingColors[0..5].
+        int red = 1;
+        int green = 1;
+        int blue = 1;
+        int yellow = 1;
+        int purple = 1;
+        int aqua = 1;
         if (Three == 'R') {
-            a = 3;
+            red = 3;
         }
         else if (Three == 'G') {
-            r = 3;
+            green = 3;
         }
         else if (Three == 'B') {
-            g = 3;
+            blue = 3;
         }
         else if (Three == 'A') {
-            p = 3;
+            aqua = 3;
         }
         else if (Three == 'P') {
-            y = 3;
+            purple = 3;
         }
         else if (Three == 'Y') {
-            b = 3;
+            yellow = 3;
         }
 
         if (Two == 'R') {
-            a = 2;
+            red = 2;
         }
         else if (Two == 'G') {
-            r = 2;
+            green = 2;
         }
         else if (Two == 'B') {
-            g = 2;
+            blue = 2;
         }
         else if (Two == 'A') {
-            p = 2;
+            aqua = 2;
         }
         else if (Two == 'P') {
-            y = 2;
+            purple = 2;
         }
         else if (Two == 'Y') {
-            b = 2;
+            yellow = 2;
         }
-        RandLine += a + "," + g + "," + b + "," + r + "," + y + "," + p + ",";
+        RandLine += red + "," + blue + "," + yellow + "," + green + "," + purple + "," + aqua + ",";
         return RandLine;
     }
 
@@ -646,12 +643,12 @@ public class createRecs : MonoBehaviour {
 
         string[] sp = s.Split(',');
         int spl = sp.Length;
-        int red = int.Parse(sp[spl - 2]);
-        int green = int.Parse(sp[spl - 3]);
-        int blue = int.Parse(sp[spl - 4]);
+        int aqua = int.Parse(sp[spl - 2]);
+        int purple = int.Parse(sp[spl - 3]);
+        int green = int.Parse(sp[spl - 4]);
         int yellow = int.Parse(sp[spl - 5]);
-        int purpel = int.Parse(sp[spl - 6]);
-        int aqua = int.Parse(sp[spl - 7]);
+        int blue = int.Parse(sp[spl - 6]);
+        int red = int.Parse(sp[spl - 7]);
 
         int startpoint = int.Parse(sp[spl - 1]);
         LevelSolution = string.Empty;
@@ -659,44 +656,44 @@ public class createRecs : MonoBehaviour {
         Vector2 pos = GetPosFromNum(mainid);
         char col1 = '*';
         char col2 = '*';
-        Debug.Log(string.Empty + aqua + "," + purpel + "," + yellow + "," + blue + "," + green + "," + red);
+        Debug.Log(string.Empty + red + "," + blue + "," + yellow + "," + green + "," + purple + "," + aqua);
         // col1 is the colour that needs 3 and col2 the one that needs 2. Both are converted back
         // from slot position to letter.
-        if (aqua == 3) {
+        if (red == 3) {
             col1 = 'R';
         }
-        else if (blue == 3) {
+        else if (green == 3) {
             col1 = 'G';
         }
-        else if (purpel == 3) {
+        else if (blue == 3) {
             col1 = 'B';
         }
         else if (yellow == 3) {
             col1 = 'Y';
         }
-        else if (green == 3) {
+        else if (purple == 3) {
             col1 = 'P';
         }
-        else if (red == 3) {
+        else if (aqua == 3) {
             col1 = 'A';
         }
 
-        if (aqua == 2) {
+        if (red == 2) {
             col2 = 'R';
         }
-        else if (blue == 2) {
+        else if (green == 2) {
             col2 = 'G';
         }
-        else if (purpel == 2) {
+        else if (blue == 2) {
             col2 = 'B';
         }
         else if (yellow == 2) {
             col2 = 'Y';
         }
-        else if (green == 2) {
+        else if (purple == 2) {
             col2 = 'P';
         }
-        else if (red == 2) {
+        else if (aqua == 2) {
             col2 = 'A';
         }
         Debug.Log("chars :" + sp[mainid - 1][0] + "," + col1 + "," + col2);
@@ -705,9 +702,8 @@ public class createRecs : MonoBehaviour {
             Debug.Log("Denied");
             return -1;
         }
-        // The arguments are passed in slot order 0 to 5, so Solve's R parameter holds the slot 0
-        // count, and so on. Mathf.Max(red, 0) turns an unused sixth colour (-1) into 0.
-        if (Solve(startpoint, aqua, purpel, yellow, blue, green, Mathf.Max(red,0), mainid, Nodes)) {
+        // Mathf.Max(aqua, 0) turns an unused sixth colour (-1) into 0.
+        if (Solve(startpoint, red, blue, yellow, green, purple, Mathf.Max(aqua,0), mainid, Nodes)) {
             return 1;
         }
         return 0;
