@@ -132,8 +132,6 @@ public class InitRecord : MonoBehaviour
 
         }
 
-        string OptionAsText = string.Empty;
-        string path = Application.persistentDataPath + "/PlayerSave.json";
 
 
        

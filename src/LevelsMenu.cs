@@ -173,7 +173,6 @@ public class LevelsMenu : MonoBehaviour
                                 // Starts the press animation. A second tap during the animation
                                 // sets it back to 1, but the phase and ClickAn are not reset.
                                 ClickAnimation[i] = 1;
-                                int st = Variables.Stage;
                                 audioSource.clip = audioClick;
                                 if (PlayerPrefs.GetString("Volume") == "ON")
                                     audioSource.Play();

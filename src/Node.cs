@@ -43,8 +43,8 @@ public class Node {
         int row = 0;
         int col = 0;
       
-        row = (int)(index / 6);
-        col = (int)(index % 6);
+        row = index / 6;
+        col = index % 6;
 
         // Row 0 is tested first, so with height 1 the last-row branch is never reached and IDs in
         // the row below are still listed.

@@ -59,33 +59,26 @@ public class StageLevels : MonoBehaviour
         ClickAnimation[3] = 0;
         ClickAnimation[4] = 0;
  
-      GameObject go=Lock;
-
         Stage2 = PlayerPrefs.GetString("Stage2");
         Stage3 = PlayerPrefs.GetString("Stage3");
         // Only the exact value "locked" shows a lock; an unset key leaves the stage open.
         if(Stage2=="locked"){
-            Instantiate(go, new Vector3(-2.5f, 0.5f, -3), Quaternion.identity);
+            Instantiate(Lock, new Vector3(-2.5f, 0.5f, -3), Quaternion.identity);
         }
         if(Stage3=="locked"){
-            Instantiate(go, new Vector3(-2.5f, -4, -3), Quaternion.identity);
+            Instantiate(Lock, new Vector3(-2.5f, -4, -3), Quaternion.identity);
         }
         
 
-        go= Back;
-         AnimObjArr[0] =(GameObject)Instantiate(go, new Vector3(5F, 10.5f, -2), Quaternion.identity);
+         AnimObjArr[0] =Instantiate(Back, new Vector3(5F, 10.5f, -2), Quaternion.identity);
          
-         go=Stage56;
-         AnimObjArr[1]= (GameObject)Instantiate(go, new Vector3(0f, 5f, -2), Quaternion.identity);
+         AnimObjArr[1]= Instantiate(Stage56, new Vector3(0f, 5f, -2), Quaternion.identity);
 
-          go=Stage66;
-         AnimObjArr[2]= (GameObject)Instantiate(go, new Vector3(0f, 0.5f, -2), Quaternion.identity);
+         AnimObjArr[2]= Instantiate(Stage66, new Vector3(0f, 0.5f, -2), Quaternion.identity);
 
-          go=Stage76;
-         AnimObjArr[3]= (GameObject)Instantiate(go, new Vector3(0f, -4f, -2), Quaternion.identity);
+         AnimObjArr[3]= Instantiate(Stage76, new Vector3(0f, -4f, -2), Quaternion.identity);
 
-          go=StageRandom56;
-         AnimObjArr[4]= (GameObject)Instantiate(go, new Vector3(0f, -8.5f, -2), Quaternion.identity);
+         AnimObjArr[4]= Instantiate(StageRandom56, new Vector3(0f, -8.5f, -2), Quaternion.identity);
          if(Variables.AspectRatio>0.5142857F){
             backg=backg2560;
         }else if(Variables.AspectRatio==0.4864865F || Variables.AspectRatio==0.5F
@@ -99,8 +92,7 @@ public class StageLevels : MonoBehaviour
         else{
             backg=backg3120;
         }
-        go=backg;
-         Instantiate(go, new Vector3(0, 0, 0), Quaternion.identity);
+         Instantiate(backg, new Vector3(0, 0, 0), Quaternion.identity);
 
         
         

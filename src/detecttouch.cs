@@ -7,13 +7,12 @@ public class detecttouch : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GameObject gameObject = rectsample;
-        gameObject.AddComponent<PolygonCollider2D>();
+        rectsample.AddComponent<PolygonCollider2D>();
         // Each clone copies the collider added to rectsample just above, so all three tiles can be
         // hit by the raycast. Using z = -1 keeps them in front of z = 0.
-        Instantiate(gameObject, new Vector3(0f, 0f, -1f), Quaternion.identity);
-        Instantiate(gameObject, new Vector3(0f, 3f, -1f), Quaternion.identity);
-        Instantiate(gameObject, new Vector3(0f, -3f, -1f), Quaternion.identity);
+        Instantiate(rectsample, new Vector3(0f, 0f, -1f), Quaternion.identity);
+        Instantiate(rectsample, new Vector3(0f, 3f, -1f), Quaternion.identity);
+        Instantiate(rectsample, new Vector3(0f, -3f, -1f), Quaternion.identity);
     }
 
     // Update is called once per frame

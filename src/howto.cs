@@ -89,16 +89,9 @@ public class howto : MonoBehaviour
 
             if (touch.phase == TouchPhase.Began)
             {
-                // The value of diff is never read in this loop.
-                float diff = 2.6f;
                 FirstPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                 for (int i = 0; i < 1; i++)
                 {
-                    if (i != 0)
-                    {
-                        diff = 1.66f;
-                    }
-
                     // Hit box is a square whose half-width is the sprite's pixel height divided by
                     // 200, e.g. a 200 px tall sprite gives 1 world unit each way from the button
                     // centre.

@@ -41,7 +41,7 @@ public class menu : MonoBehaviour
        Variables.ScreenW= Screen.width;
        // Stored for the settings and stage-select screens, which reuse it to pick their
        // backgrounds; they only see a real value after this scene has run once.
-       Variables.AspectRatio=  (float)Screen.width/(float)Screen.height;
+       Variables.AspectRatio=  (float)Screen.width/Screen.height;
         ClickAn[0] = 0.5f;
         ClickAn[1] = 0.5f;
         ClickAn[2] = 0.5f;
@@ -74,24 +74,20 @@ public class menu : MonoBehaviour
         else{
             go=stage19_5_9;
         }
-         background =(GameObject)Instantiate(go, new Vector3(0, 0, 0), Quaternion.identity);
+         background =Instantiate(go, new Vector3(0, 0, 0), Quaternion.identity);
         
          // The index in AnimObjArr fixes the action: 0 plays, 1 opens stage select, 2 opens
          // settings, 3 opens how-to-play.
-         go=PlayS;
-         AnimObjArr[0] =(GameObject)Instantiate(go, new Vector3(0, -2.64F, -2), Quaternion.identity);
+         AnimObjArr[0] =Instantiate(PlayS, new Vector3(0, -2.64F, -2), Quaternion.identity);
          
         
-         go=Levels;
-         AnimObjArr[1]= (GameObject)Instantiate(go, new Vector3(-2.318F, -8.34F, -2), Quaternion.identity);
+         AnimObjArr[1]= Instantiate(Levels, new Vector3(-2.318F, -8.34F, -2), Quaternion.identity);
          
         
-         go=SettingsS;
-         AnimObjArr[2] = (GameObject)Instantiate(go, new Vector3(1.57F, -8.62F, -2), Quaternion.identity);
+         AnimObjArr[2] = Instantiate(SettingsS, new Vector3(1.57F, -8.62F, -2), Quaternion.identity);
 
 
-         go=HowToPlayS;
-         AnimObjArr[3]= (GameObject)Instantiate(go, new Vector3(4.81F, -6.4F, -2), Quaternion.identity);
+         AnimObjArr[3]= Instantiate(HowToPlayS, new Vector3(4.81F, -6.4F, -2), Quaternion.identity);
     }
 
     // Update is called once per frame
@@ -109,13 +105,9 @@ public class menu : MonoBehaviour
 
               if(myTouch.phase==TouchPhase.Began)
             {
-                float destroyY=2.6F;
                 FirstPos=Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                for(int i = 0; i < 4; i++)
                   {
-                      if(i!=0){
-                         destroyY=1.66F;
-                      }
                    // Hit box is a square sized from sprite height only, at 100 pixels per unit: a
                    // 300 px tall sprite gives a half-size of 1.5 units on both axes.
                    float halfWidth=AnimObjArr[i].GetComponent<SpriteRenderer>().sprite.rect.height/200.0F;

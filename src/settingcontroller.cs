@@ -62,13 +62,12 @@ public string Musics;
          Debug.Log("Volume"+PlayerPrefs.GetString("Volume"));
         // Only the exact string "OFF" shows an overlay, so an unset key shows the setting as on.
         if(Volumes=="OFF"){
-            VolumeOffObj =(GameObject)Instantiate(OBJ, new Vector3(-2F, 0, -2), Quaternion.identity);
+            VolumeOffObj =Instantiate(OBJ, new Vector3(-2F, 0, -2), Quaternion.identity);
         }
          if(Musics=="OFF"){
-             MusicOffObj =(GameObject)Instantiate(OBJ, new Vector3(2F, 0, -2), Quaternion.identity);
+             MusicOffObj =Instantiate(OBJ, new Vector3(2F, 0, -2), Quaternion.identity);
         }
 
-           GameObject go=null;
          // Uses a strict greater-than here, so exactly 0.5142857 selects the middle background.
          if(Variables.AspectRatio> 0.5142857F){
             backg=backg2560;
@@ -85,19 +84,15 @@ public string Musics;
         }
          Instantiate(backg, new Vector3(0, 0, 0), Quaternion.identity);
 
-        go= Back;
          // Index 0 is Back; 1 is Music and 2 is Volume, set in initializeSounds.
-         AnimObjArr[0] =(GameObject)Instantiate(go, new Vector3(5F, 10.5f, -2), Quaternion.identity);
+         AnimObjArr[0] =Instantiate(Back, new Vector3(5F, 10.5f, -2), Quaternion.identity);
     }
     void initializeSounds()
     {
-           GameObject go = null;
-        go=Music;
-        AnimObjArr[1] =(GameObject)Instantiate(go, new Vector3(2F, 0, -1), Quaternion.identity);
+        AnimObjArr[1] =Instantiate(Music, new Vector3(2F, 0, -1), Quaternion.identity);
         
 
-        go=Volume;
-          AnimObjArr[2] =(GameObject)Instantiate(go, new Vector3(-2F, 0, -1), Quaternion.identity);
+          AnimObjArr[2] =Instantiate(Volume, new Vector3(-2F, 0, -1), Quaternion.identity);
     }
 
     // Update is called once per frame
@@ -119,13 +114,9 @@ public string Musics;
 
               if(myTouch.phase==TouchPhase.Began)
             {
-                float destroyY=2.6F;
                 FirstPos=Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                for(int i = 0; i < 3; i++)
                   {
-                      if(i!=0){
-                         destroyY=1.66F;
-                      }
                    float halfWidth=AnimObjArr[i].GetComponent<SpriteRenderer>().sprite.rect.height/200.0F;
                    
                      if(Mathf.Abs(FirstPos.x-AnimObjArr[i].gameObject.transform.position.x) <= halfWidth)
@@ -205,7 +196,7 @@ public string Musics;
            // and the tap changes nothing.
            if(PlayerPrefs.GetString("Music") == "ON"){
                PlayerPrefs.SetString("Music", "OFF");
-              MusicOffObj =(GameObject)Instantiate(Off, new Vector3(2F, 0, -2), Quaternion.identity);
+              MusicOffObj =Instantiate(Off, new Vector3(2F, 0, -2), Quaternion.identity);
            }else if(PlayerPrefs.GetString("Music") == "OFF"){
                PlayerPrefs.SetString("Music", "ON");
                 Destroy(MusicOffObj);
@@ -223,7 +214,7 @@ public string Musics;
          {
             if(PlayerPrefs.GetString("Volume") == "ON"){
                 PlayerPrefs.SetString("Volume", "OFF"); 
-              VolumeOffObj=(GameObject)Instantiate(Off, new Vector3(-2F, 0, -2), Quaternion.identity);
+              VolumeOffObj=Instantiate(Off, new Vector3(-2F, 0, -2), Quaternion.identity);
             }else if(PlayerPrefs.GetString("Volume") == "OFF"){
                 PlayerPrefs.SetString("Volume", "ON");
                 Destroy(VolumeOffObj);

@@ -64,8 +64,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
-
         internal GameObject CloneAt(Vector3 position, Quaternion rotation)
         {
             GameObject copy = new GameObject(name + "(Clone)");
@@ -87,7 +85,6 @@ namespace UnityEngine
         internal override bool IsDestroyed => destroyed || gameObject.destroyed;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
 
         internal Component CloneFor(GameObject owner)
         {
