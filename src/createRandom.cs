@@ -179,7 +179,6 @@ public class createRandom : MonoBehaviour {
     public Vector3 sec;
 
     public const int PlayerIndex = 6;
-    static int d;
     public Vector2 FirstPos;
 
     public Vector2 posR;
@@ -277,8 +276,6 @@ public class createRandom : MonoBehaviour {
         renderer.enabled = false;
         renderer.sprite = Mark;
 
-        float offsetX = 45;
-
         arr[0] = gameobjred;
         arr[1] = gameobjblue;
         arr[2] = gameobjyellow;
@@ -321,12 +318,12 @@ public class createRandom : MonoBehaviour {
         if (RemainingColors[5] != -1)
         {
             BarObj = Instantiate(Bar6, new Vector3(0, offsetY, -1.5f), Quaternion.identity);
-            offsetX = 0 - 5;
+            offsetX = -5;
         }
         else
         {
             BarObj = Instantiate(Bar5, new Vector3(0, offsetY, -1.5f), Quaternion.identity);
-            offsetX = 0 - 4;
+            offsetX = -4;
         }
 
         count = 0;
@@ -497,7 +494,6 @@ public class createRandom : MonoBehaviour {
         {
             offsetY += 2.12695f;
         }
-        int coun = 0;
         Mission = level;
         // The board is stored column-major: allRects[j, i] is column j, row i. StageLevel, in
         // contrast, is indexed as [row, column].
@@ -654,11 +650,11 @@ public class createRandom : MonoBehaviour {
 
         if (RemainingColors[5] != -1)
         {
-            offsetX = 0 - 5;
+            offsetX = -5;
         }
         else
         {
-            offsetX = 0 - 4;
+            offsetX = -4;
         }
 
         count = 0;
@@ -1007,8 +1003,6 @@ public class createRandom : MonoBehaviour {
                 {
                     for (int j = 0; j < BoardH; j++)
                     {
-                        Vector2 t = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-
                         FirstPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 
                         if (allRects[i, j] != null)
@@ -1069,7 +1063,6 @@ public class createRandom : MonoBehaviour {
                 {
                     for (int j = 0; j < BoardH; j++)
                     {
-                        Vector2 t2 = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                         SeconedPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                         if (allRects[i, j] != null)
                         {

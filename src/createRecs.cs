@@ -8,7 +8,6 @@ using System;
 /// </summary>
 public class createRecs : MonoBehaviour {
     public Levels levels;
-    private GameObject go;
     public GameObject Stage56_2960;
     public GameObject Stage66_2960;
     public GameObject Stage76_2960;
@@ -110,7 +109,6 @@ public class createRecs : MonoBehaviour {
     public SpriteRenderer renderer;
     public GameObject[] PointsNumbers = new GameObject[3];
     public GameObject[] NumbersDis = new GameObject[10];
-    static int d = 0;
     static int count;
     public Vector2 FirstPos;
     public Vector2 direction;
@@ -257,9 +255,7 @@ public class createRecs : MonoBehaviour {
         }
         else {
             BarObj = Instantiate(Bar5, new Vector3(0, y, -1.5f), Quaternion.identity);
-            // Integer arithmetic: (6 - 2) / 2 * 2 is 4, so the icons start at x = -4 with a
-            // spacing of 2.
-            RemX = -(6 - 2) / 2 * 2;
+            RemX = -4f;
         }
         // count goes up for every colour, used or not, so slot i always belongs to colour i.
         // UpdateRemainingColors depends on this when it replaces RemNumObjects[i].
@@ -609,17 +605,16 @@ public class createRecs : MonoBehaviour {
     /// otherwise. On success, LevelSolution holds the cells of the path.
     /// </summary>
     public int SolveLevel(string s, int startID) {
-        string ss = s;
         string data = string.Empty;
         // Only colour letters are kept. A 'P' that starts the word "Player" is turned into one
         // player token, so the digit fields are skipped.
-        for (int i = 0; i < ss.Length; i++) {
-            if (ss[i] == 'R' || ss[i] == 'G' || ss[i] == 'Y' || ss[i] == 'B' || ss[i] == 'P' || ss[i] == 'A') {
-                if (ss[i] == 'P' && ss.Substring(i, 6) == "Player") {
+        for (int i = 0; i < s.Length; i++) {
+            if (s[i] == 'R' || s[i] == 'G' || s[i] == 'Y' || s[i] == 'B' || s[i] == 'P' || s[i] == 'A') {
+                if (s[i] == 'P' && s.Substring(i, 6) == "Player") {
                     data += "Player,";
                 }
                 else
-                    data += ss[i] + ",";
+                    data += s[i] + ",";
             }
         }
 
@@ -948,10 +943,10 @@ public class createRecs : MonoBehaviour {
         else if (Variables.AspectRatio == .4864865f || Variables.AspectRatio == .5f || (Variables.AspectRatio <= .51428574f && Variables.AspectRatio >= .4864864864864865)) {
             if (Variables.AspectRatio == .4864865f || (Variables.AspectRatio < 0.5f && Variables.AspectRatio > .4864865f)) {
 
-                GameObject U = Instantiate(Uproof2960, new Vector3(0, 12.012f, -1), Quaternion.identity);
+                Instantiate(Uproof2960, new Vector3(0, 12.012f, -1), Quaternion.identity);
             }
             else if (Variables.AspectRatio == .5f || (Variables.AspectRatio <= .51428574f && Variables.AspectRatio > .5f)) {
-                GameObject U = Instantiate(Uproof2960, new Vector3(0, 11.642f, -1), Quaternion.identity);
+                Instantiate(Uproof2960, new Vector3(0, 11.642f, -1), Quaternion.identity);
             }
             if (Variables.Stage == 1) {
                 StageBackground = Instantiate(Stage56_2960, new Vector3(0, 0, 0), Quaternion.identity);
@@ -964,7 +959,7 @@ public class createRecs : MonoBehaviour {
             }
         }
         else if (Variables.AspectRatio == .46153846f || (Variables.AspectRatio <= .47368422f && Variables.AspectRatio > .46153846f)) {
-            GameObject U = Instantiate(Uproof2960, new Vector3(0, 12.814f, -1), Quaternion.identity);
+            Instantiate(Uproof2960, new Vector3(0, 12.814f, -1), Quaternion.identity);
             if (Variables.Stage == 1) {
                 StageBackground = Instantiate(Stage56_3120, new Vector3(0, 0, 0), Quaternion.identity);
             }
@@ -1179,7 +1174,7 @@ public class createRecs : MonoBehaviour {
             RemX = -5f;
         }
         else {
-            RemX = -(6 - 2) / 2 * 2;
+            RemX = -4f;
         }
 
         count = 0;
@@ -1403,7 +1398,6 @@ public class createRecs : MonoBehaviour {
                                 audioSource.Play();
                         }
                     }
-                    Vector2 touchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                     FirstPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                     // The raycast records which cell the swipe starts on. It relies on every
                     // collider-bearing object having a name with column and row as fields 1 and 2.
