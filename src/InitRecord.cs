@@ -221,16 +221,16 @@ public class InitRecord : MonoBehaviour
             string[] seplastd = lastTime.Split(' ')[0].Split('/');
             string[] sepcurt = curTime.Split(' ')[1].Split(':');
             string[] seplastt = lastTime.Split(' ')[1].Split(':');  
-            // TD is an approximate hour count that treats every month as 30 days; minutes are
+            // hours is an approximate count that treats every month as 30 days; minutes are
             // ignored, e.g. 10:59 to 23:00 on the same day counts as 13 hours.
-            int TD =(
+            int hours =(
                 (int.Parse(sepcurd[0]) - int.Parse(seplastd[0])) * 12 * 30 * 24 +
                 (int.Parse(sepcurd[1]) - int.Parse(seplastd[1])) * 30 * 24 +
                 (int.Parse(sepcurd[2]) - int.Parse(seplastd[2])) * 24 +
                 int.Parse(sepcurt[0]) - int.Parse(seplastt[0]));
             // Reward count is refilled to 3 only after more than 12 counted hours, and LastDate is
             // not updated here.
-            if (TD > 12)
+            if (hours > 12)
             {
                 PlayerPrefs.SetInt("RewardedV", 3);
                 PlayerPrefs.Save();

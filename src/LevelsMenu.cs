@@ -37,11 +37,9 @@ public class LevelsMenu : MonoBehaviour
             ClickAnimation[i] = 0;
         }
         float GridYPos = -3.5f, GridXPos = -3.5f;
-        GameObject FinalObjectBackg;
         int trueNum = 0;
-        FinalObjectBackg = Back;
         // The back button takes the last slot, objs - 1, so the level tiles use indices 0..objs-2.
-        AnimObjArr[objs - 1] = Instantiate(FinalObjectBackg, new Vector3(5f, 10.5f, -2f), Quaternion.identity);
+        AnimObjArr[objs - 1] = Instantiate(Back, new Vector3(5f, 10.5f, -2f), Quaternion.identity);
         int end = 2;
         // With objs at 15, end is 3: four rows of two, moved down by 5 units.
         if (objs != 13)
@@ -122,8 +120,7 @@ public class LevelsMenu : MonoBehaviour
             backg = backg3120;
         else
             backg = backg3120;
-        FinalObjectBackg = backg;
-        Instantiate(FinalObjectBackg, new Vector3(0f, 0f, 0f), Quaternion.identity);
+        Instantiate(backg, new Vector3(0f, 0f, 0f), Quaternion.identity);
         Instantiate(StageLabel, new Vector3(0f, 10.5f, -2f), Quaternion.identity);
     }
     int GetNumObject(int a, int n)

@@ -455,24 +455,24 @@ public class createRandom : MonoBehaviour {
         // starting points.
         if (mission.Length > 0) // if the level is found in levels
         {
-            string[] colors = mission.Split(',');
+            string[] fields = mission.Split(',');
             int count = 0;
             for (int i = 0; i < Variables.Stage + 4; i++)
             {
                 for (int j = 0; j < 6; j++)
                 {
-                    StageLevel[i, j] = colors[count];
+                    StageLevel[i, j] = fields[count];
                     count += 1;
 
                 }
             }
-            RemainingColors[0] = int.Parse(colors[count]);
-            RemainingColors[1] = int.Parse(colors[count + 1]);
-            RemainingColors[2] = int.Parse(colors[count + 2]);
-            RemainingColors[3] = int.Parse(colors[count + 3]);
-            RemainingColors[4] = int.Parse(colors[count + 4]);
-            RemainingColors[5] = int.Parse(colors[count + 5]);
-            Points = int.Parse(colors[count + 6]);
+            RemainingColors[0] = int.Parse(fields[count]);
+            RemainingColors[1] = int.Parse(fields[count + 1]);
+            RemainingColors[2] = int.Parse(fields[count + 2]);
+            RemainingColors[3] = int.Parse(fields[count + 3]);
+            RemainingColors[4] = int.Parse(fields[count + 4]);
+            RemainingColors[5] = int.Parse(fields[count + 5]);
+            Points = int.Parse(fields[count + 6]);
         }
 
         /** create a quad for each element in the matrix **/
@@ -752,10 +752,10 @@ public class createRandom : MonoBehaviour {
     /// </summary>
     private void CheckGame()
     {
-        int Lef = RemainingColors[0] + RemainingColors[1] + RemainingColors[2] + RemainingColors[3] + RemainingColors[4];
+        int Left = RemainingColors[0] + RemainingColors[1] + RemainingColors[2] + RemainingColors[3] + RemainingColors[4];
         if (RemainingColors[5] != -1)
         {
-            Lef = Lef + RemainingColors[5];
+            Left = Left + RemainingColors[5];
         }
 
         // Loss happens when points hit 0, or at exactly 5, because the cheapest move costs 10 and
@@ -763,7 +763,7 @@ public class createRandom : MonoBehaviour {
         // caught here.
         if (Points == 5 || (Points == 0))
         {
-            if (Lef > 0)
+            if (Left > 0)
             {
                 GameLoose = true;
             }
@@ -771,7 +771,7 @@ public class createRandom : MonoBehaviour {
         // Win requires every counted target at zero. A slot holding -1 is a colour the level does
         // not use. Only slot 5 is left out when it is -1, so slots 0 to 4 are assumed to be used
         // in every level.
-        if (Lef == 0)
+        if (Left == 0)
         {
             GameWin = true;
         }
@@ -780,67 +780,67 @@ public class createRandom : MonoBehaviour {
     private void CheckIfConstricted()
     {
 
-        int heights = Variables.Stage + 4;
+        int height = Variables.Stage + 4;
 
-        int returnValue = 0;
+        int addedBlock = 0;
 
         int playerX = (int)(PlayerPos.x);
         int playerY = (int)(PlayerPos.y);
 
         // The player's starting cell counts as blocked for this test. A temporary overlay is
-        // placed there and removed at the end (returnValue), so the player cannot escape by going
+        // placed there and removed at the end (addedBlock), so the player cannot escape by going
         // back to the start.
         if (Blocks[(int)(FirPlayerPos.x), (int)(FirPlayerPos.y)] == null)
         {
             Blocks[(int)(FirPlayerPos.x), (int)(FirPlayerPos.y)] = Instantiate(Blocked, new Vector3(allRects[(int)(FirPlayerPos.x), (int)(FirPlayerPos.y)].transform.position.x, allRects[(int)(FirPlayerPos.x), (int)(FirPlayerPos.y)].transform.position.y, -4), Quaternion.identity);
-            returnValue = 1;
+            addedBlock = 1;
 
         }
-        bool breaked = true;
+        bool constricted = true;
 
         // Each neighbour is clamped to the board. The != test skips a clamped index that falls
         // back onto the player's own cell, so edges and corners only count neighbours that really
         // exist.
         if (Blocks[Mathf.Max(0, playerX - 1), playerY] == null && Mathf.Max(0, playerX - 1) != playerX)
         {
-            breaked = false;
+            constricted = false;
         }
         // Width is fixed at 6, so 5 is the last column index.
         if (Blocks[Mathf.Min(5, playerX + 1), playerY] == null && Mathf.Min(5, playerX + 1) != playerX)
         {
-            breaked = false;
+            constricted = false;
         }
         if (Blocks[playerX, Mathf.Max(0, playerY - 1)] == null && Mathf.Max(0, playerY - 1) != playerY)
         {
-            breaked = false;
+            constricted = false;
         }
-        if (Blocks[playerX, Mathf.Min(heights - 1, playerY + 1)] == null && Mathf.Min(heights - 1, playerY + 1) != playerY)
+        if (Blocks[playerX, Mathf.Min(height - 1, playerY + 1)] == null && Mathf.Min(height - 1, playerY + 1) != playerY)
         {
-            breaked = false;
+            constricted = false;
         }
         if (Blocks[Mathf.Max(0, playerX - 1), Mathf.Max(0, playerY - 1)] == null && Mathf.Max(0, playerX - 1) != playerX && Mathf.Max(0, playerY - 1) != playerY)
         {
-            breaked = false;
+            constricted = false;
         }
-        if (Blocks[Mathf.Min(5, playerX + 1), Mathf.Min(heights - 1, playerY + 1)] == null && Mathf.Min(5, playerX + 1) != playerX && Mathf.Min(heights - 1, playerY + 1) != playerY)
+        if (Blocks[Mathf.Min(5, playerX + 1), Mathf.Min(height - 1, playerY + 1)] == null && Mathf.Min(5, playerX + 1) != playerX && Mathf.Min(height - 1, playerY + 1) != playerY)
         {
-            breaked = false;
+            constricted = false;
         }
         if (Blocks[Mathf.Min(5, playerX + 1), Mathf.Max(0, playerY - 1)] == null && Mathf.Min(5, playerX + 1) != playerX && Mathf.Max(0, playerY - 1) != playerY)
         {
-            breaked = false;
+            constricted = false;
         }
-        if (Blocks[Mathf.Max(0, playerX - 1), Mathf.Min(heights - 1, playerY + 1)] == null && Mathf.Max(0, playerX - 1) != playerX && Mathf.Min(heights - 1, playerY + 1) != playerY)
+        if (Blocks[Mathf.Max(0, playerX - 1), Mathf.Min(height - 1, playerY + 1)] == null && Mathf.Max(0, playerX - 1) != playerX && Mathf.Min(height - 1, playerY + 1) != playerY)
         {
-            breaked = false;
+            constricted = false;
         }
         // All eight surrounding cells are blocked or off the board, so no move is possible and the
         // level is lost, unless it is already won.
-        if (breaked == true && GameWin == false)
+        if (constricted == true && GameWin == false)
         {
             GameLoose = true;
         }
-        if (returnValue == 1)
+        if (addedBlock == 1)
         {
             Destroy(Blocks[(int)(FirPlayerPos.x), (int)(FirPlayerPos.y)]);
         }
@@ -960,10 +960,10 @@ public class createRandom : MonoBehaviour {
                             // The hit area is half the sprite's pixel width divided by 100, which
                             // assumes 100 pixels per unit. For example, a 230 px button gives
                             // ±1.15.
-                            float dee = AnimObjArr[j].GetComponent<SpriteRenderer>().sprite.rect.width / 200;
-                            if (Mathf.Abs(FirstPos.x - AnimObjArr[j].gameObject.transform.position.x) <= dee)
+                            float halfWidth = AnimObjArr[j].GetComponent<SpriteRenderer>().sprite.rect.width / 200;
+                            if (Mathf.Abs(FirstPos.x - AnimObjArr[j].gameObject.transform.position.x) <= halfWidth)
                             {
-                                if (Mathf.Abs(FirstPos.y - AnimObjArr[j].gameObject.transform.position.y) <= dee)
+                                if (Mathf.Abs(FirstPos.y - AnimObjArr[j].gameObject.transform.position.y) <= halfWidth)
                                 {
                                     ClickAnimation[j] = 1;
                                     audioSource.clip = audioClick;

@@ -317,7 +317,7 @@ public class createRecs : MonoBehaviour {
     /// </summary>
     private string CreateRandom() {
         char[] colors = new char[6] { 'R', 'G', 'Y', 'B', 'P','A' };
-        char[,] Random = new char[6, 5];
+        char[,] RandomRects = new char[6, 5];
 
         // thr is the colour that gets five cells and two is the colour that gets four. The loop
         // below makes sure they differ.
@@ -408,8 +408,8 @@ public class createRecs : MonoBehaviour {
         }
         TwoLocations[3] = temp;
 
-        string row = FillRandomRects(Random, ThreeLocations, TwoLocations, thr, two);
-        int count = 105;
+        string row = FillRandomRects(RandomRects, ThreeLocations, TwoLocations, thr, two);
+        int budget = 105;
         int Tip = 1;
         bool there = false;
         Debug.Log("Complete Level: " + row + "0");
@@ -418,9 +418,9 @@ public class createRecs : MonoBehaviour {
         // are tried, and the first start for which SolveLevel returns 0 is kept in Tip. Setting i
         // to 30 ends the search for that budget.
         if (!there) {
-            count = 100;
+            budget = 100;
             for (int i = 1; i <= 30; i++) {
-                if (SolveLevel(row + count, i) == 0) {
+                if (SolveLevel(row + budget, i) == 0) {
                     there = true;
                     Tip = i;
                     Debug.Log("There is 105 Good count: " + i);
@@ -429,9 +429,9 @@ public class createRecs : MonoBehaviour {
             }
         }
         if (!there) {
-            count = 95;
+            budget = 95;
             for (int i = 1; i <= 30; i++) {
-                if (SolveLevel(row + count, i) == 0) {
+                if (SolveLevel(row + budget, i) == 0) {
                     there = true;
                     Debug.Log("thereIsLevel is true");
                     Tip = i;
@@ -442,9 +442,9 @@ public class createRecs : MonoBehaviour {
             }
         }
         if (!there) {
-            count = 90;
+            budget = 90;
             for (int i = 1; i <= 30; i++) {
-                if (SolveLevel(row + count, i) == 0) {
+                if (SolveLevel(row + budget, i) == 0) {
                     there = true;
                     Tip = i;
                     Debug.Log("There is 95 Good count: " + Tip);
@@ -453,9 +453,9 @@ public class createRecs : MonoBehaviour {
             }
         }
         if (!there) {
-            count = 85;
+            budget = 85;
             for (int i = 1; i <= 30; i++) {
-                if (SolveLevel(row + count, i) == 0) {
+                if (SolveLevel(row + budget, i) == 0) {
                     there = true;
                     Tip = i;
                     Debug.Log("There is 90 Good count: " + Tip);
@@ -467,15 +467,15 @@ public class createRecs : MonoBehaviour {
         // for the same start cell. The 9 tiles asked for cost at most 9 * 15 = 135, so a cell not
         // solved by then never is, and a new board is made instead.
         if (there) {
-            while (SolveLevel(row + count, Tip)==0) {
+            while (SolveLevel(row + budget, Tip)==0) {
                 Debug.Log("There is 105 Good count: " + Tip);
-                count += 5;
-                if (count > 135) return CreateRandom();
+                budget += 5;
+                if (budget > 135) return CreateRandom();
             }
         }
        
-        // row already ends with a comma, so appending count makes the points the last field.
-        row = row + count;
+        // row already ends with a comma, so appending budget makes the points the last field.
+        row = row + budget;
         string[] all= row.Split(',');
         Debug.Log("count: "+Tip);
         // The chosen start cell becomes the player token. Tip is 1-based.
@@ -506,21 +506,21 @@ public class createRecs : MonoBehaviour {
     /// </summary>
     public string FillRandomRects(char[,] RandomRects, int[] ThreeLocations, int[] TwoLocations, char Three, char Two) {
         Vector2 curpos;
-        int count;
+        int col;
         for (int i = 0; i < 5; i++) {
             curpos = GetPosFromNum(ThreeLocations[i]);
-            count = (int)curpos.x;
+            col = (int)curpos.x;
             curpos = GetPosFromNum(ThreeLocations[i]);
             int row = (int)curpos.y - 1;
-            RandomRects[count, row] = Three;
+            RandomRects[col, row] = Three;
         }
         for (int i = 0; i < 4; i++) {
             curpos = GetPosFromNum(TwoLocations[i]);
-            count = (int)curpos.x;
+            col = (int)curpos.x;
 
             curpos = GetPosFromNum(TwoLocations[i]);
             int row = (int)curpos.y - 1;
-            RandomRects[count, row] = Two;
+            RandomRects[col, row] = Two;
         }
 
         // Removing both ", X" and "X," takes out a letter wherever it sits in the list, so s ends
@@ -982,48 +982,48 @@ public class createRecs : MonoBehaviour {
             }
         }
 
-        string go = string.Empty;
+        string mission = string.Empty;
         if (!Variables.RandomStage) {
             if (Variables.Stage == 1) {
-                go = levels.missions56[level - 1];
+                mission = levels.missions56[level - 1];
             }
             else if (Variables.Stage == 2) {
-                go = levels.missions66[level - 1];
+                mission = levels.missions66[level - 1];
             }
             else
-                go = levels.missions76[level - 1];
+                mission = levels.missions76[level - 1];
         }
         else {
             // Random levels are only generated for stage 1. The string is cached in
             // Variables.RandomLevel, so a restart reloads the same board until a win clears it.
             if (Variables.Stage == 1) {
                 if (Variables.RandomLevel == string.Empty) {
-                    go = CreateRandom();
-                    Variables.RandomLevel = go;
+                    mission = CreateRandom();
+                    Variables.RandomLevel = mission;
                 }
                 else
-                    go = Variables.RandomLevel;
+                    mission = Variables.RandomLevel;
             }
         }
 
         // The level string is row by row, BoardH rows of 6 tokens, followed by six colour counts
         // and the points budget.
-        if (go.Length > 0) {
-            string[] Splite = go.Split((','));
+        if (mission.Length > 0) {
+            string[] fields = mission.Split(',');
             int g = 0;
             for (int i = 0; i < BoardH; i++) {
                 for (int j = 0; j < 6; j++) {
-                    StageLevel[i, j] = Splite[g];
+                    StageLevel[i, j] = fields[g];
                     g++;
                 }
             }
-            RemainingColors[0] = int.Parse(Splite[g]);
-            RemainingColors[1] = int.Parse(Splite[g + 1]);
-            RemainingColors[2] = int.Parse(Splite[g + 2]);
-            RemainingColors[3] = int.Parse(Splite[g + 3]);
-            RemainingColors[4] = int.Parse(Splite[g + 4]);
-            RemainingColors[5] = int.Parse(Splite[g + 5]);
-            Points = int.Parse(Splite[g + 6]);
+            RemainingColors[0] = int.Parse(fields[g]);
+            RemainingColors[1] = int.Parse(fields[g + 1]);
+            RemainingColors[2] = int.Parse(fields[g + 2]);
+            RemainingColors[3] = int.Parse(fields[g + 3]);
+            RemainingColors[4] = int.Parse(fields[g + 4]);
+            RemainingColors[5] = int.Parse(fields[g + 5]);
+            Points = int.Parse(fields[g + 6]);
         }
         float x = ResolutionRecord.RectLocX;
     
@@ -1374,9 +1374,9 @@ public class createRecs : MonoBehaviour {
                     FirstPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                     for (int i = 3; i < 6; i++) {
                         if (AnimObjArr[i] != null) {
-                            float w = (AnimObjArr[i].GetComponent<SpriteRenderer>().sprite.rect.width) / 200;
-                            if (Mathf.Abs(FirstPos.x - AnimObjArr[i].gameObject.transform.position.x) <= w) {
-                                if (Mathf.Abs(FirstPos.y - AnimObjArr[i].gameObject.transform.position.y) <= w) {
+                            float halfWidth = (AnimObjArr[i].GetComponent<SpriteRenderer>().sprite.rect.width) / 200;
+                            if (Mathf.Abs(FirstPos.x - AnimObjArr[i].gameObject.transform.position.x) <= halfWidth) {
+                                if (Mathf.Abs(FirstPos.y - AnimObjArr[i].gameObject.transform.position.y) <= halfWidth) {
                                     ClickAnimation[i] = 1;
                                     audioSource.clip = audioClick;
                                     if (PlayerPrefs.GetString("Volume") == "ON")
@@ -1406,9 +1406,9 @@ public class createRecs : MonoBehaviour {
                         int tX = -1;
                         int tY = -1;
                         GameObject touchedObject = hit.transform.gameObject;
-                        string[] splitovina = touchedObject.name.Split(',');
-                        tX = int.Parse(splitovina[1]);
-                        tY = int.Parse(splitovina[2]);
+                        string[] nameFields = touchedObject.name.Split(',');
+                        tX = int.Parse(nameFields[1]);
+                        tY = int.Parse(nameFields[2]);
                         FirRect.Set(tX, tY);
                     }
                 }
@@ -1513,9 +1513,9 @@ public class createRecs : MonoBehaviour {
                         int tX = -1;
                         int tY = -1;
                         GameObject touchedObject = hit.transform.gameObject;
-                        string[] splitovina = touchedObject.name.Split(',');
-                        tX = int.Parse(splitovina[1]);
-                        tY = int.Parse(splitovina[2]);
+                        string[] nameFields = touchedObject.name.Split(',');
+                        tX = int.Parse(nameFields[1]);
+                        tY = int.Parse(nameFields[2]);
                         if (Mathf.Abs(tX - FirRect.x) <= 1 && Mathf.Abs(tY - FirRect.y) <= 1)
                             SecRect.Set(tX, tY);
                     }
@@ -1553,13 +1553,13 @@ public class createRecs : MonoBehaviour {
                     else if (SecRect != FirRect) {
                         {
                             if (!thereIsSwap) {
-                                int temp = -1;
+                                int color = -1;
                                 if (FirRect != PlayerPosMatrix) {
                                     fir = allRects[(int)FirRect.x, (int)FirRect.y].transform.position;
                                     string s = allRects[(int)FirRect.x, (int)FirRect.y].gameObject.name;
                                     // The last character of the tile name is the colour digit;
                                     // subtracting 48 turns the ASCII character into its value.
-                                    temp = s[s.Length - 1] - 48;
+                                    color = s[s.Length - 1] - 48;
                                 }
                                 else {
                                     fir = Player.transform.position;
@@ -1592,7 +1592,7 @@ public class createRecs : MonoBehaviour {
                                 if (SecRect != PlayerPosMatrix) {
                                     sec = allRects[(int)SecRect.x, (int)SecRect.y].transform.position;
                                     string s = allRects[(int)SecRect.x, (int)SecRect.y].gameObject.name;
-                                    temp = s[s.Length - 1] - 48;
+                                    color = s[s.Length - 1] - 48;
                                 }
                                 else {
                                     sec = Player.transform.position;
@@ -1621,9 +1621,9 @@ public class createRecs : MonoBehaviour {
                                    
                                 // Only the colour of the tile the player swapped with is counted,
                                 // and never below zero.
-                                if (RemainingColors[temp] > 0) {
-                                    RemainingColors[temp]--;
-                                    UpdateRemainingColors(temp);
+                                if (RemainingColors[color] > 0) {
+                                    RemainingColors[color]--;
+                                    UpdateRemainingColors(color);
                                 }
                             }
                             thereIsSwap = true;
@@ -1718,20 +1718,20 @@ public class createRecs : MonoBehaviour {
             WindowObj = Instantiate(Window, new Vector3(0, 3, -4.5f), Quaternion.identity);
             BlackedObj.GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, blacken);
 
-            int level = Variables.Stage;
+            int stage = Variables.Stage;
 
             // Progress is only saved for fixed levels. Stage 1 has 12 levels and stages 2 and 3
             // have 14. Finishing the last level of a stage unlocks the next one at level 1, and
             // finishing stage 3 sets Completed.
-            int val = PlayerPrefs.GetInt("S" + level + "level");
+            int val = PlayerPrefs.GetInt("S" + stage + "level");
             if (!Variables.RandomStage) {
-                if (level == 1) {
+                if (stage == 1) {
                     if (val < 12)
-                        PlayerPrefs.SetInt("S" + level + "level", Mathf.Max(Variables.StageLv + 1, val));
+                        PlayerPrefs.SetInt("S" + stage + "level", Mathf.Max(Variables.StageLv + 1, val));
                     else {
-                        if (PlayerPrefs.GetString("Stage" + (level + 1)) == "locked") {
-                            PlayerPrefs.SetString("Stage" + (level + 1), "unlocked");
-                            PlayerPrefs.SetInt("S" + (level + 1) + "level", 1);
+                        if (PlayerPrefs.GetString("Stage" + (stage + 1)) == "locked") {
+                            PlayerPrefs.SetString("Stage" + (stage + 1), "unlocked");
+                            PlayerPrefs.SetInt("S" + (stage + 1) + "level", 1);
                         }
 
                         if (PlayerPrefs.GetString("CurLev")[0] == '1')
@@ -1742,13 +1742,13 @@ public class createRecs : MonoBehaviour {
 
                     PlayerPrefs.Save();
                 }
-                else if (level == 2) {
+                else if (stage == 2) {
                     if (val < 14)
-                        PlayerPrefs.SetInt("S" + level + "level", Mathf.Max(Variables.StageLv + 1, val));
+                        PlayerPrefs.SetInt("S" + stage + "level", Mathf.Max(Variables.StageLv + 1, val));
                     else {
-                        if (PlayerPrefs.GetString("Stage" + (level + 1)) == "locked") {
-                            PlayerPrefs.SetString("Stage" + (level + 1), "unlocked");
-                            PlayerPrefs.SetInt("S" + (level + 1) + "level", 1);
+                        if (PlayerPrefs.GetString("Stage" + (stage + 1)) == "locked") {
+                            PlayerPrefs.SetString("Stage" + (stage + 1), "unlocked");
+                            PlayerPrefs.SetInt("S" + (stage + 1) + "level", 1);
                         }
 
                         if (PlayerPrefs.GetString("CurLev")[0] == '2')
@@ -1761,7 +1761,7 @@ public class createRecs : MonoBehaviour {
                 }
                 else {
                     if (val < 14)
-                        PlayerPrefs.SetInt("S" + level + "level", Mathf.Max(Variables.StageLv + 1, val));
+                        PlayerPrefs.SetInt("S" + stage + "level", Mathf.Max(Variables.StageLv + 1, val));
                     else {
                         PlayerPrefs.SetString("Completed", "YES");
                     }
@@ -2167,8 +2167,8 @@ public class createRecs : MonoBehaviour {
             }
             for (int i = 0; i < splitSol.Length; i++) {
                 Vector2 pos = GetRectFromNum(int.Parse(splitSol[i]));
-                Vector2 aaa = new Vector2(x + (pos.x * distX), y - (pos.y * distY));
-                SolutionBorders[i] = Instantiate(SwipeBorder, new Vector3(aaa.x, aaa.y, -3.5f), Quaternion.identity);
+                Vector2 cellPos = new Vector2(x + (pos.x * distX), y - (pos.y * distY));
+                SolutionBorders[i] = Instantiate(SwipeBorder, new Vector3(cellPos.x, cellPos.y, -3.5f), Quaternion.identity);
                 Debug.Log("Tip "+i);
             }
             Debug.Log("yes last");

@@ -95,9 +95,9 @@ public class howto : MonoBehaviour
                     // Hit box is a square whose half-width is the sprite's pixel height divided by
                     // 200, e.g. a 200 px tall sprite gives 1 world unit each way from the button
                     // centre.
-                    float ButonDivided = AnimObjArr[i].GetComponent<SpriteRenderer>().sprite.rect.height / 200;
-                    if (Mathf.Abs(FirstPos.x - AnimObjArr[i].gameObject.transform.position.x) <= ButonDivided &&
-                        Mathf.Abs(FirstPos.y - AnimObjArr[i].gameObject.transform.position.y) <= ButonDivided)
+                    float halfWidth = AnimObjArr[i].GetComponent<SpriteRenderer>().sprite.rect.height / 200;
+                    if (Mathf.Abs(FirstPos.x - AnimObjArr[i].gameObject.transform.position.x) <= halfWidth &&
+                        Mathf.Abs(FirstPos.y - AnimObjArr[i].gameObject.transform.position.y) <= halfWidth)
                     {
                         ClickAnimation[i] = 1;
                         audioSource.clip = audioClick;
