@@ -298,8 +298,8 @@ public class createRandom : MonoBehaviour {
         MissionObj[1] = Instantiate(RemNumbers[GetNumObject(1, Mission)], new Vector3(ResolutionRecord.missionLocX - 0.6f - 0.1f, ResolutionRecord.missionLocY, -2), Quaternion.identity);
         MissionObj[1].gameObject.transform.localScale += new Vector3(0.1f, 0.1f, 0);
 
-        AnimObjArr[0] = Instantiate(Pause, new Vector3(5.77f, ResolutionRecord.PauseLocY, -3), Quaternion.identity);
-        AnimObjArr[1] = Instantiate(Restart, new Vector3(3.17f, ResolutionRecord.RestartLocY, -3), Quaternion.identity);
+        AnimObjArr[0] = Instantiate(Pause, new Vector3(ResolutionRecord.PauseLocX, ResolutionRecord.PauseLocY, -3), Quaternion.identity);
+        AnimObjArr[1] = Instantiate(Restart, new Vector3(ResolutionRecord.RestartLocX, ResolutionRecord.RestartLocY, -3), Quaternion.identity);
 
         float offsetX = ResolutionRecord.RemainingLocX;
         float offsetY = ResolutionRecord.RemainingLocY;

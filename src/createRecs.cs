@@ -237,8 +237,8 @@ public class createRecs : MonoBehaviour {
         // Slots 0 to 2 of AnimObjArr are the in-game buttons: pause, restart and hint. Slots 3 to
         // 5 are filled later by the overlay menus. Update relies on these positions when it
         // handles presses.
-        AnimObjArr[0] = Instantiate(Pause, new Vector3(5.77f, ResolutionRecord.PauseLocY, -3f), Quaternion.identity);
-        AnimObjArr[1] = Instantiate(Restart, new Vector3(3.17f, ResolutionRecord.RestartLocY, -3f), Quaternion.identity);
+        AnimObjArr[0] = Instantiate(Pause, new Vector3(ResolutionRecord.PauseLocX, ResolutionRecord.PauseLocY, -3f), Quaternion.identity);
+        AnimObjArr[1] = Instantiate(Restart, new Vector3(ResolutionRecord.RestartLocX, ResolutionRecord.RestartLocY, -3f), Quaternion.identity);
         AnimObjArr[2] = Instantiate(Solution, new Vector3(ResolutionRecord.SolutionLocX, ResolutionRecord.SolutionLocY, -3f), Quaternion.identity);
 
         float RemX = ResolutionRecord.RemainingLocX;
